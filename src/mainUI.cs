@@ -199,7 +199,7 @@ public class mainUI : MonoBehaviour
 	/// </summary>
 	public void select_animal(int n)
 	{
-		PlayerPrefs.SetInt ("SelectAnimal", n);
+		PlayerPrefs.SetInt ("VehicleSelection", n);
 		levelSelection.SetActive(true);
 		animalSelection.SetActive(false);
 		GameObject.Find ("GameObject").GetComponent<level_selection> ().setBtn ();

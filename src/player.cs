@@ -92,7 +92,7 @@ public class player : MonoBehaviour
 
 		if(	n_level_handelling.level_handelling.totSoldiers==0)
 		{
-			is_complete = true ;
+			n_level_handelling.level_handelling.is_complete = true ;
 			Invoke ("loadScene", 2f);
 		}
 	}
