@@ -30,6 +30,13 @@ static class Play
 		Engine.Frame();
 	}
 
+	/// <summary>The same scene built again, as when it is loaded a second time in a run.</summary>
+	public static void Again()
+	{
+		Engine.Load(Engine.buildIndex);
+		Engine.Frame();
+	}
+
 	public static void Do(params string[] commands)
 	{
 		foreach (string command in commands)
@@ -39,6 +46,11 @@ static class Play
 	public static bool Shown(string name)
 	{
 		return GameObject.Find(name) != null;
+	}
+
+	public static float Volume(string name)
+	{
+		return GameObject.Find(name).GetComponent<AudioSource>().volume;
 	}
 
 	public static string Text(string name)
