@@ -38,7 +38,7 @@ namespace UnityEngine
 			scenes[index]();
 		}
 
-		public static IEnumerable<MonoBehaviour> Behaviours()
+		public static List<MonoBehaviour> Behaviours()
 		{
 			return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		}
@@ -56,7 +56,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.deltaTime = (float)Step * Time.timeScale;
-			List<MonoBehaviour> live = Behaviours().ToList();
+			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour b in live.Where(b => !b.awoken && b.Live))
 			{
 				b.awoken = true;
