@@ -29,6 +29,7 @@ public class player : MonoBehaviour
 		// alike, so it must be below guns.Length.
 		gun_sel = PlayerPrefs.GetInt ("VehicleSelection");
 		guns[gun_sel].SetActive (true);
+		level = PlayerPrefs.GetInt ("SelectLevel");
 	}
 	
 	// Update is called once per frame
@@ -38,8 +39,9 @@ public class player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The fire animation flag is reset by wait after 0.25 seconds. The shot that brings bullets to
-	/// 0 only opens the video panel; no sound, raycast or hit follows.
+	/// The fire animation flag is reset by wait after 0.25 seconds. Only levels 5 and 6 count
+	/// bullets: there the shot that brings them to 0 only opens the video panel; no sound, raycast
+	/// or hit follows. The other levels have no bullet count and every shot goes on.
 	/// </summary>
 	public void fire()
 	{
@@ -47,16 +49,19 @@ public class player : MonoBehaviour
 		Invoke ("wait", 0.25f);
 		muzzleFlash [gun_sel].Play ();
 
-		n_level_handelling.level_handelling.totBullet--;
-		if (n_level_handelling.level_handelling.totBullet == 0) {
+		bool counted = level == 5 || level == 6;
+		if (counted)
+			n_level_handelling.level_handelling.totBullet--;
+		if (counted && n_level_handelling.level_handelling.totBullet == 0) {
 			playUI.isTime = false;
 			video_pannel.SetActive (true);
 			GameObject.Find ("reward_Text").GetComponent<Text> ().text = "Watch Video To Get More Bullet";
 		}
 
-		// Any shot made at 0 bullets or fewer takes the count negative and does nothing else.
-		if (n_level_handelling.level_handelling.totBullet > 0) {
-			GameObject.Find ("t_bullet").GetComponent<Text> ().text = n_level_handelling.level_handelling.totBullet.ToString ("00");
+		// At a counted level, a shot made at 0 bullets or fewer does nothing else.
+		if (!counted || n_level_handelling.level_handelling.totBullet > 0) {
+			if (counted)
+				GameObject.Find ("t_bullet").GetComponent<Text> ().text = n_level_handelling.level_handelling.totBullet.ToString ("00");
 
 			if (PlayerPrefs.GetInt ("Sound") == 1) {
 				GameObject.Find ("gun_fire").GetComponent<AudioSource> ().Play ();

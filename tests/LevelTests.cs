@@ -112,7 +112,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void The_last_bullet_stops_the_clock_for_a_video_offer_and_no_bullets_means_no_shot()
+	public void The_last_bullet_stops_the_clock_for_a_video_offer_and_levels_without_a_count_shoot_freely()
 	{
 		Scene(2, ("SelectLevel", 6));
 		level_handelling.totBullet = 1;
@@ -124,9 +124,13 @@ public class LevelTests
 		Assert.True(Shown("levelFail"));
 		Scene(2, ("SelectLevel", 1), ("Sound", 1));
 		Do("click fire");
-		Assert.True(Shown("soldier1"));
+		Assert.False(Shown("soldier1"));
 		Assert.Equal("", Text("t_bullet"));
-		Assert.DoesNotContain("sound gun_fire", printed);
+		Assert.Equal(0, level_handelling.totBullet);
+		Assert.Contains("sound gun_fire", printed);
+		Assert.False(Shown("video_pannel"));
+		Do("click fire", "wait 2.02");
+		Assert.True(Shown("levelComplete"));
 	}
 
 	[Fact]
