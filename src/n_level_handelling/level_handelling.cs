@@ -22,9 +22,9 @@ namespace n_level_handelling
 
 		bool is_health;
 
-		string str2;
-		string str  ="Robin";
-		int str_l;
+		string briefing_shown;
+		string briefing  ="Robin";
+		int shown_len;
 
 		bool l3_soldier_enable;
 		bool l4_soldier_enable;
@@ -60,7 +60,7 @@ namespace n_level_handelling
 			l10_soldier_enable=false;
 
 			ok_btn.SetActive (false);
-			str_l = 0;
+			shown_len = 0;
 
 			is_health = false;
 
@@ -96,14 +96,14 @@ namespace n_level_handelling
 				totSoldiers = 2;
 				i_time = 120;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 			}
 			
 			else if (i_level == 2) {
 				totSoldiers = 3;
 				i_time = 120;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 				
 			}
 			
@@ -111,14 +111,14 @@ namespace n_level_handelling
 				totSoldiers = 4;
 				i_time = 120;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
 			}
 			
 			else if (i_level == 4) {
 				totSoldiers = 5;
 				i_time = 120;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 			}
 			
 			else if (i_level == 5) {
@@ -126,7 +126,7 @@ namespace n_level_handelling
 				totBullet = 12;
 				i_time = 150;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 
 			}
 			
@@ -136,34 +136,34 @@ namespace n_level_handelling
 
 				i_time = 150;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
 			}
 			
 			else if (i_level == 7) {
 				totSoldiers = 7;
 				i_time = 150;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 			}
 			
 			else if (i_level == 8) {
 				totSoldiers = 8;
 				i_time = 150;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
 			}
 			else if (i_level == 9) {
 				totSoldiers = 7;
 				i_time = 120;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS";
 			}
 			
 			else if (i_level == 10) {
 				totSoldiers = 8;
 				i_time = 100;
 				
-				str = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
+				briefing = "KILL " + totSoldiers.ToString ("0") + " SOLDIERS IN " + i_time.ToString ("00") + " SECONDS AND FIND THE GIRL";
 			}
 
 			// The kill target is stored so the result screen can turn it into soldier coins.
@@ -186,11 +186,11 @@ namespace n_level_handelling
 		void showString()
 		{
 			
-			// str_l counts characters shown so far and starts at zero in Start.
-			if(str_l< str.Length)
+			// shown_len counts characters shown so far and starts at zero in Start.
+			if(shown_len< briefing.Length)
 			{
-				str_l++;
-				str2 =str.Substring(0,str_l);
+				shown_len++;
+				briefing_shown =briefing.Substring(0,shown_len);
 				Invoke("showString",0.05f);
 				
 			}
@@ -201,7 +201,7 @@ namespace n_level_handelling
 				
 			}
 			
-			GameObject.Find("instruction_text").GetComponent<Text>().text = str2;
+			GameObject.Find("instruction_text").GetComponent<Text>().text = briefing_shown;
 		}
 
 
