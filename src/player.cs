@@ -66,17 +66,17 @@ public class player : MonoBehaviour
 			if (PlayerPrefs.GetInt ("Sound") == 1) {
 				GameObject.Find ("gun_fire").GetComponent<AudioSource> ().Play ();
 			}
-			RaycastHit hitt;
-			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hitt))
+			RaycastHit hit;
+			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit))
 			{
-				TargetDistance = hitt.distance;
+				TargetDistance = hit.distance;
 
-				if (hitt.transform.gameObject.tag == "bottle") {
+				if (hit.transform.gameObject.tag == "bottle") {
 					if (PlayerPrefs.GetInt ("Sound") == 1) {
 						GameObject.Find ("bottle_break").GetComponent<AudioSource> ().Play ();
 					}
 					bottleCounter ();
-					Destroy (hitt.transform.gameObject);
+					Destroy (hit.transform.gameObject);
 
 				}
 			}
