@@ -10,10 +10,10 @@ public class playUI : MonoBehaviour
 	int val;
 	/// <summary>
 	/// Static flags shared with player: isTime is cleared at scene start and set once the
-	/// instructions are dismissed. is_cpmp_level requests completion from outside.
+	/// instructions are dismissed. is_comp_level requests completion from outside.
 	/// </summary>
 	public static bool isTime=false;
-	public static bool is_cpmp_level=false;
+	public static bool is_comp_level=false;
 
 	// Use this for initialization
 	void Awake()
@@ -40,8 +40,8 @@ public class playUI : MonoBehaviour
 	{
 		// The flag is cleared at once so only one delayed complete is scheduled; the scene changes
 		// 3 seconds later.
-		if (is_cpmp_level) {
-			is_cpmp_level = false;
+		if (is_comp_level) {
+			is_comp_level = false;
 			Invoke ("complete", 3);
 		}
 	}

@@ -168,9 +168,9 @@ public class LevelTests
 			Assert.NotSame(before, GameObject.Find("playUI"));
 		}
 		Scene(2, ("SelectLevel", 1));
-		playUI.is_cpmp_level = true;
+		playUI.is_comp_level = true;
 		Do("wait 2.98");
-		Assert.False(playUI.is_cpmp_level);
+		Assert.False(playUI.is_comp_level);
 		Assert.Equal(2, Engine.buildIndex);
 		Do("wait 0.04");
 		Assert.Equal(3, Engine.buildIndex);

@@ -18,7 +18,7 @@ static class Play
 		foreach (var pref in prefs)
 			PlayerPrefs.SetInt(pref.key, pref.value);
 		mainUI.is_music = mainUI.isNotShowAdd = false;
-		playUI.isTime = playUI.is_cpmp_level = false;
+		playUI.isTime = playUI.is_comp_level = false;
 		level_handelling.is_complete = false;
 		Advertisement.isInitialized = false;
 		Time.timeScale = 1;
